@@ -161,7 +161,9 @@ namespace SFTCOTPlugin
             // Exists and CreateDirectory call uses a bare segment name relative to the current
             // working directory. A leading "/" yields an empty first segment, which moves to the
             // root; the trailing "/" added by Execute yields an empty last segment, which also
-            // moves to the root.
+            // moves to the root. The walk then returns to the directory it started in, so the
+            // caller's destination path means what it meant before.
+            var startDirectory = sftp.WorkingDirectory;
             var directoryParts = outputDir.Split(new char[] { '/' });
 
             foreach(var directoryPart in directoryParts)
@@ -184,6 +186,8 @@ namespace SFTCOTPlugin
 
                 sftp.ChangeDirectory(String.IsNullOrEmpty(directoryPart) ? "/" : directoryPart);
             }
+
+            sftp.ChangeDirectory(startDirectory);
 
             return true;
         }

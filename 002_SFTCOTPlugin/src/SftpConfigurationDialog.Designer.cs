@@ -196,7 +196,6 @@ namespace SFTCOTPlugin
             // 
             // btnSave
             // 
-            this.btnSave.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnSave.Location = new System.Drawing.Point(341, 3);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(87, 29);
@@ -236,7 +235,6 @@ namespace SFTCOTPlugin
             this.flpnlServerAuthSettings.Controls.Add(this.pnlKeyFile);
             this.flpnlServerAuthSettings.Controls.Add(this.pnlPassword);
             this.flpnlServerAuthSettings.Controls.Add(this.pnlServerFingerprint);
-            this.flpnlServerAuthSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.flpnlServerAuthSettings.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.flpnlServerAuthSettings.Location = new System.Drawing.Point(3, 19);
             this.flpnlServerAuthSettings.Name = "flpnlServerAuthSettings";
@@ -337,7 +335,6 @@ namespace SFTCOTPlugin
             this.flpnlOutputSettings.Controls.Add(this.pnlOutputCreate);
             this.flpnlOutputSettings.Controls.Add(this.pnlCustomFileFormat);
             this.flpnlOutputSettings.Controls.Add(this.pnlFileNameExample);
-            this.flpnlOutputSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.flpnlOutputSettings.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.flpnlOutputSettings.Location = new System.Drawing.Point(3, 19);
             this.flpnlOutputSettings.Name = "flpnlOutputSettings";
@@ -529,7 +526,6 @@ namespace SFTCOTPlugin
             this.Padding = new System.Windows.Forms.Padding(5);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Detail Settings";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SftpConfigurationDialog_FormClosing);
             this.Load += new System.EventHandler(this.SftpConfigurationDialog_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();

@@ -5,15 +5,12 @@ using Telveren.COT.SftpPluginLib;
 using Renci.SshNet;
 using Renci.SshNet.Common;
 using Renci.SshNet.Messages.Transport;
+using AuthenticationMethod = Telveren.COT.SftpPluginLib.AuthenticationMethod;
 
 namespace SFTCOTPlugin
 {
     public partial class SftpConfigurationDialog : Form
     {
-        /// <summary>
-        /// Set by btnSave_Click and consumed once by FormClosing.
-        /// </summary>
-        private bool CancelClose;
         private readonly Guid m_id;
         private string m_keyFile;
 
@@ -308,15 +305,13 @@ namespace SFTCOTPlugin
 
         private void btnSave_Click(object sender, EventArgs e)
         {
+            // The OK button has no DialogResult (Mono closes a dialog on it before this handler
+            // runs), so the dialog closes only through Close() below and stays open, with the
+            // input, when validation fails.
             if (!ValidateSettings())
             {
-                // Validation failed. Without this flag the OK button's DialogResult would still
-                // close the dialog and the input would be lost.
-                CancelClose = true;
                 return;
             }
-
-            CancelClose = false;
 
             // An existing item is updated in place. A new one is registered with AddItem before
             // its fields are filled, and SaveCurrent then persists it.
@@ -349,8 +344,7 @@ namespace SFTCOTPlugin
             }
             catch (FormatException fe)
             {
-                // Keeps the dialog open so the user can correct the hostname.
-                CancelClose = true;
+                // The dialog stays open so the user can correct the hostname.
                 Invoke((MethodInvoker)(() =>
                 {
                     MessageBox.Show(this, fe.Message, "Invalid Server Hostname", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -398,15 +392,6 @@ namespace SFTCOTPlugin
                     }
                 }
             });
-        }
-
-        private void SftpConfigurationDialog_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            // btnSave has DialogResult OK, so clicking it closes the form even when its Click
-            // handler returns early. CancelClose is how that handler keeps the dialog open. It is
-            // reset here so a later Cancel or window close is not blocked.
-            e.Cancel = CancelClose;
-            CancelClose = false;
         }
 
         private void tbCustomFileNameFormat_TextChanged(object sender, EventArgs e)

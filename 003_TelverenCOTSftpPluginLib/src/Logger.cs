@@ -126,7 +126,7 @@ namespace Telveren.COT.SftpPluginLib
                 {
                     // Only format when parameters are given, so a message with literal braces and
                     // no parameters is written unchanged.
-                    if (fmtParams != null)
+                    if (fmtParams != null && fmtParams.Length > 0)
                     {
                         for (int i = 0; i < fmtParams.Length; i++)
                         {
@@ -155,7 +155,7 @@ namespace Telveren.COT.SftpPluginLib
             {
             }
         }
-        public static void LogError(string message, Type loggingType = null, object[] fmtParams = null)
+        public static void LogError(string message, Type loggingType = null, params object[] fmtParams)
         {
             lock (m_logger)
             {
@@ -163,14 +163,14 @@ namespace Telveren.COT.SftpPluginLib
             }
         }
 
-        public static void LogDebug(string message, Type loggingType = null, object[] fmtParams = null)
+        public static void LogDebug(string message, Type loggingType = null, params object[] fmtParams)
         {
             lock (m_logger)
             {
                 m_logger.WriteMessage(LogLevel.Debug, message, loggingType, fmtParams);
             }
         }
-        public static void LogInformation(string message, Type loggingType = null, object[] fmtParams = null)
+        public static void LogInformation(string message, Type loggingType = null, params object[] fmtParams)
         {
             lock (m_logger)
             {
