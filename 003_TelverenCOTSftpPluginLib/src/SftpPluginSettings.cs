@@ -257,12 +257,13 @@ namespace Telveren.COT.SftpPluginLib
                 {
                     continue;
                 }
+                if (importPassword == null)
+                {
+                    Logger.LogError("Import: no import password is set, so the password of {0} was not imported", typeof(SftpPluginSettings), item.Guid);
+                    continue;
+                }
                 try
                 {
-                    if (importPassword == null)
-                    {
-                        throw new InvalidOperationException("No import password is set");
-                    }
                     using (var aes = new AESEncryption(importPassword, null, import.Keys.Find(key => key.Guid == item.Guid.ToString())?.Value))
                     {
                         item.SetPassword(aes.Decrypt(encryptedPassword));
