@@ -2,7 +2,9 @@
 # Starts or stops the tests' SFTP server: Debian's OpenSSH server, listening on 127.0.0.1 only,
 # on port $SFTP_PORT (2222 by default). "start" makes everything at run time in $SFTP_TEST_DIR
 # (/tmp/sftp-test by default): the host key, and a test user with a random password and an
-# RSA key pair whose private key is encrypted with that same password. Run as root.
+# RSA key pair whose private key is encrypted with that same password. A second server on the
+# next port offers only a cipher and MAC that the client lacks, so its key exchange fails before
+# the host key is sent. Run as root.
 set -e
 PORT=${SFTP_PORT:-2222}
 DIR=${SFTP_TEST_DIR:-/tmp/sftp-test}
@@ -10,7 +12,7 @@ TEST_USER=sftptest
 
 case "$1" in
 start)
-    [ -f "$DIR/sshd.pid" ] && kill "$(cat "$DIR/sshd.pid")" 2>/dev/null || true
+    for pid in "$DIR"/*.pid; do [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null || true; done
     rm -rf "$DIR"
     mkdir -p "$DIR" /run/sshd
     ssh-keygen -q -t ed25519 -N '' -f "$DIR/host_key"
@@ -33,10 +35,12 @@ UsePAM no
 Subsystem sftp internal-sftp
 CONFIG
     /usr/sbin/sshd -f "$DIR/sshd_config"
+    /usr/sbin/sshd -f "$DIR/sshd_config" -o Port=$((PORT + 1)) -o PidFile="$DIR/mismatch.pid" \
+        -o Ciphers=aes128-ctr -o MACs=umac-128@openssh.com
     echo "SFTP server on 127.0.0.1:$PORT, user $TEST_USER, files in $DIR"
     ;;
 stop)
-    [ -f "$DIR/sshd.pid" ] && kill "$(cat "$DIR/sshd.pid")" || true
+    for pid in "$DIR"/*.pid; do [ -f "$pid" ] && kill "$(cat "$pid")" || true; done
     ;;
 *)
     echo "usage: $0 start|stop" >&2

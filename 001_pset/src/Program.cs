@@ -77,6 +77,9 @@ namespace pset
         public static void SetElementValue(string elementName, string newValue, string guid = null)
         {
             bool needsSave = false;
+            // The GUID is compared in the form Guid.ToString gives, so "{ABC...}" matches too.
+            if (Guid.TryParse(guid, out var parsedGuid))
+                guid = parsedGuid.ToString();
             if (elementName == "ExportPassword")
             {
                 SftpPluginSettings.Settings.SetExportPassword(newValue);

@@ -206,7 +206,6 @@ namespace SFTCOTPlugin
             SftpPluginSettings.Load();
             SftpPluginItem settings = SftpPluginSettings.GetSettingsForGuid(id);
 
-            // This reader is never disposed, so the list file stays open until it is collected.
             StreamReader fileReader = File.OpenText(filelist);
             List<string> files = new List<string>();
             string lfile;
@@ -215,6 +214,7 @@ namespace SFTCOTPlugin
             {
                 files.Add(lfile);
             }
+            fileReader.Close();
 
             if(files.Count > 0) 
             {
@@ -259,7 +259,7 @@ namespace SFTCOTPlugin
 
                                     executeResult = COTPluginUtility.PLUGIN_ERROR_EXECUTE;
                                     // This returns from the worker lambda; the finally block still
-                                    // deletes local files when requested and signals the event.
+                                    // signals the event.
                                     return;
                                 }
                             }
@@ -335,9 +335,9 @@ namespace SFTCOTPlugin
                     }
                     finally
                     {
-                        // Local files are deleted whenever deletion was requested, even if the
-                        // connection or some uploads failed.
-                        if(bfiledelete == true)
+                        // Local files are deleted only when deletion was requested and every
+                        // file reached the server, so a failed send loses no scanned data.
+                        if(bfiledelete == true && executeResult == COTPluginUtility.S_OK)
                         {
                             foreach(var lfullpath in files)
                             {

@@ -33,10 +33,12 @@ namespace SFTCOTPlugin
         private void cbMethod_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Key-file controls show only for "privatekey". The passphrase and password labels
-            // share one text box and swap visibility.
-            pnlKeyFile.Visible = llKeyFile.Enabled = lblKeyFile.Enabled = SelectedAuthenticationMethod.Value == "privatekey";
-            lblPassphrase.Visible = pnlKeyFile.Visible;
-            lblPassword.Visible = !lblPassphrase.Visible;
+            // share one text box and swap visibility. The value is kept rather than read back from
+            // Visible, which reads false while the form is not yet shown.
+            var isPrivateKey = SelectedAuthenticationMethod.Value == "privatekey";
+            pnlKeyFile.Visible = llKeyFile.Enabled = lblKeyFile.Enabled = isPrivateKey;
+            lblPassphrase.Visible = isPrivateKey;
+            lblPassword.Visible = !isPrivateKey;
         }
 
         private void keyFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -208,9 +210,10 @@ namespace SFTCOTPlugin
             };
             dlgDta.SetServerUrlAndPort(tbServerUrl.Text);
             // The whole form stays disabled while the worker runs. Every exit path sets Enabled
-            // back to true on the UI thread: the callback, the non-key-exchange SSH error and the
-            // general catch.
+            // back to true on the UI thread: the callback, an SSH error other than the key
+            // exchange that the callback ended, and the general catch.
             Enabled = false;
+            var hostKeyReceived = false;
             System.Threading.ThreadPool.QueueUserWorkItem(oi =>
                 {
                     try
@@ -222,6 +225,7 @@ namespace SFTCOTPlugin
                             // The UI work goes to another pool thread so the callback can return
                             // at once.
                             args.CanTrust = false;
+                            hostKeyReceived = true;
 
                             System.Threading.ThreadPool.QueueUserWorkItem(o9 =>
                             {
@@ -278,8 +282,9 @@ namespace SFTCOTPlugin
                         {
                             // KeyExchangeFailed is the expected result of refusing the key. The
                             // fingerprint callback has already shown the result and will re-enable
-                            // the form, so nothing is shown here.
-                            case DisconnectReason.KeyExchangeFailed:
+                            // the form, so nothing is shown here. A key exchange that failed before
+                            // the host key arrived is reported below like any other error.
+                            case DisconnectReason.KeyExchangeFailed when hostKeyReceived:
                                 break;
 
                             default:
@@ -379,6 +384,7 @@ namespace SFTCOTPlugin
                             {
                                 tbOutputDirectory.Text = selectDlg.SelectedDirectory;
                             }
+                            selectDlg.Dispose();
                             Enabled = true;
                         }));
                     }

@@ -73,6 +73,37 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
+        public void Job7_Verify_AKeyExchangeThatFailsBeforeTheHostKeyIsShownAndEnablesTheFormAgain()
+        {
+            var id = NewJob(AuthenticationMethod.Password, Password);
+            string error = null;
+            var enabledAgain = false;
+
+            Drive<SftpConfigurationDialog>(() => plugin.ShowSetting(id, IntPtr.Zero), form =>
+            {
+                Find<TextBox>(form, "tbServerUrl").Text = $"127.0.0.1:{Port + 1}";
+                Find<Button>(form, "btnVerifyFingerprint").PerformClick();
+                Drive<Form>(() =>
+                {
+                    var deadline = DateTime.Now.AddSeconds(10);
+                    while (!form.Enabled && DateTime.Now < deadline)
+                        Application.DoEvents();
+                }, messageBox =>
+                {
+                    error = messageBox.Text;
+                    messageBox.Close();
+                }, form);
+                enabledAgain = form.Enabled;
+                // Mono does not close a disabled form.
+                form.Enabled = true;
+                form.Close();
+            });
+
+            Assert.Equal("Error", error);
+            Assert.True(enabledAgain);
+        }
+
+        [Fact]
         public void Job8_SelectDirectory_OpensASubfolderAndReturnsItsAbsolutePath()
         {
             var id = NewJob(AuthenticationMethod.Password, Password);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using COTPluginIF;
 using Telveren.COT.SftpPluginLib;
 using Xunit;
@@ -75,6 +77,33 @@ namespace SftpPlugin.Tests
                     Assert.Equal(file, sftp.ReadAllText(outputDirectory + "/" + Path.GetFileName(file)));
             }
             Assert.DoesNotContain(files, File.Exists);
+
+            // A send that fails keeps the local files that were to be deleted.
+            SftpPluginSettings.GetSettingsForGuid(id).Fingerprint = "00:11";
+            SftpPluginSettings.SaveCurrent();
+            foreach (var file in files)
+                File.WriteAllText(file, file);
+            int result = 0;
+            string error = null;
+            using (var owner = new Form())
+            {
+                var hWindow = owner.Handle;
+                Drive<Form>(() =>
+                {
+                    var execute = new Thread(() => result = plugin.Execute(id, listFile, true, hWindow));
+                    execute.Start();
+                    while (!execute.Join(50))
+                        Application.DoEvents();
+                }, messageBox => messageBox.Invoke((MethodInvoker)(() =>
+                {
+                    error = messageBox.Text;
+                    messageBox.Close();
+                })));
+            }
+
+            Assert.Equal(COTPluginUtility.PLUGIN_ERROR_EXECUTE, result);
+            Assert.Equal("Secure File Transfer Error", error);
+            Assert.All(files, file => Assert.True(File.Exists(file)));
         }
 
         /// <summary>
