@@ -103,7 +103,7 @@ namespace SFTCOTPlugin
             this.dlMethod.Name = "dlMethod";
             this.dlMethod.Size = new System.Drawing.Size(360, 24);
             this.dlMethod.TabIndex = 1;
-            this.dlMethod.SelectedIndexChanged += new System.EventHandler(this.cbMethod_SelectedIndexChanged);
+            this.dlMethod.SelectedIndexChanged += new System.EventHandler(this.dlMethod_SelectedIndexChanged);
             // 
             // tbPassword
             // 

@@ -30,7 +30,7 @@ namespace SFTCOTPlugin
         /// </summary>
         private AuthenticationMethod SelectedAuthenticationMethod => (dlMethod.SelectedItem as AuthenticationMethod) ?? AuthenticationMethod.Invalid;
 
-        private void cbMethod_SelectedIndexChanged(object sender, EventArgs e)
+        private void dlMethod_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Key-file controls show only for "privatekey". The passphrase and password labels
             // share one text box and swap visibility. The value is kept rather than read back from
@@ -52,23 +52,23 @@ namespace SFTCOTPlugin
 
         private void SftpConfigurationDialog_Load(object sender, EventArgs e)
         {
-            var dlgDta = SftpPluginSettings.GetSettingsForGuid(m_id);
-            if (dlgDta != null)
+            var dlgData = SftpPluginSettings.GetSettingsForGuid(m_id);
+            if (dlgData != null)
             {
-                dlMethod.SelectedItem = AuthenticationMethod.GetFromValue(dlgDta.AuthMethod);
-                tbServerFingerprint.Text = dlgDta.Fingerprint;
-                tbServerUrl.Text = dlgDta.GetServerUrlAndPort();
-                tbPassword.Text = dlgDta.GetPassword();
-                tbUsername.Text = dlgDta.Username;
-                m_keyFile = dlgDta.KeyFile;
+                dlMethod.SelectedItem = AuthenticationMethod.GetFromValue(dlgData.AuthMethod);
+                tbServerFingerprint.Text = dlgData.Fingerprint;
+                tbServerUrl.Text = dlgData.GetServerUrlAndPort();
+                tbPassword.Text = dlgData.GetPassword();
+                tbUsername.Text = dlgData.Username;
+                m_keyFile = dlgData.KeyFile;
                 // An empty stored path shows the same placeholder the designer sets.
                 llKeyFile.Text = string.IsNullOrEmpty(m_keyFile) ? "<Select a key file>" : m_keyFile;
-                tbOutputDirectory.Text = dlgDta.OutputDirectory;
-                cbCreateIfDoesntExist.Checked = dlgDta.CreateOutputOnUpload;
+                tbOutputDirectory.Text = dlgData.OutputDirectory;
+                cbCreateIfDoesntExist.Checked = dlgData.CreateOutputOnUpload;
             }
             // Called directly so the key-file and password controls match the method. This also
             // covers the case where no settings were loaded and SelectedIndexChanged never fired.
-            cbMethod_SelectedIndexChanged(null, null);
+            dlMethod_SelectedIndexChanged(null, null);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace SFTCOTPlugin
             if (!ValidateSettings())
                 return null;
 
-            var dlgDta = new SftpPluginItem
+            var dlgData = new SftpPluginItem
             {
                 Guid = m_id,
                 AuthMethod = SelectedAuthenticationMethod.Value,
@@ -136,10 +136,10 @@ namespace SFTCOTPlugin
                 Password = tbPassword.Text ?? "",
                 IsClearText = true
             };
-            dlgDta.SetServerUrlAndPort(tbServerUrl.Text);
+            dlgData.SetServerUrlAndPort(tbServerUrl.Text);
             try
             {
-                return SftpControl.SftpClientFromSettings(dlgDta, (o, args) =>
+                return SftpControl.SftpClientFromSettings(dlgData, (o, args) =>
                 {
                     // The server fingerprint is built as lowercase hex pairs joined by ':', so
                     // bytes 0x0A, 0xFF give "0a:ff". The entered text is lowercased and passed
@@ -170,9 +170,9 @@ namespace SFTCOTPlugin
                     }
                 }, false);
             }
-            catch (FormatException be)
+            catch (FormatException fe)
             {
-                Logger.LogError("{0}: {1}", GetType(), "SftpClientFromForm", be.Message);
+                Logger.LogError("{0}: {1}", GetType(), "SftpClientFromForm", fe.Message);
                 Invoke((MethodInvoker)(() =>
                 {
                     MessageBox.Show(this, $"The server hostname is invalid", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -197,7 +197,7 @@ namespace SFTCOTPlugin
             if (!ValidateSettings(true))
                 return;
 
-            var dlgDta = new SftpPluginItem
+            var dlgData = new SftpPluginItem
             {
                 Guid = m_id,
                 AuthMethod = SelectedAuthenticationMethod.Value,
@@ -208,17 +208,17 @@ namespace SFTCOTPlugin
                 Password = tbPassword.Text ?? "",
                 IsClearText = true
             };
-            dlgDta.SetServerUrlAndPort(tbServerUrl.Text);
+            dlgData.SetServerUrlAndPort(tbServerUrl.Text);
             // The whole form stays disabled while the worker runs. Every exit path sets Enabled
             // back to true on the UI thread: the callback, an SSH error other than the key
             // exchange that the callback ended, and the general catch.
             Enabled = false;
             var hostKeyReceived = false;
-            System.Threading.ThreadPool.QueueUserWorkItem(oi =>
+            System.Threading.ThreadPool.QueueUserWorkItem(state =>
                 {
                     try
                     {
-                        using (var sftp = SftpControl.SftpClientToGetFingerprint(dlgDta, (o, args) =>
+                        using (var sftp = SftpControl.SftpClientToGetFingerprint(dlgData, (o, args) =>
                         {
                             // The host key is always refused. This callback only captures the
                             // fingerprint, and refusing it ends the handshake without logging in.
@@ -227,7 +227,7 @@ namespace SFTCOTPlugin
                             args.CanTrust = false;
                             hostKeyReceived = true;
 
-                            System.Threading.ThreadPool.QueueUserWorkItem(o9 =>
+                            System.Threading.ThreadPool.QueueUserWorkItem(callbackState =>
                             {
                                 var strFingerPrint = SftpControl.ConvertFingerprintToString(args.FingerPrint);
                                 Invoke((MethodInvoker)(() =>
@@ -320,30 +320,30 @@ namespace SFTCOTPlugin
 
             // An existing item is updated in place. A new one is registered with AddItem before
             // its fields are filled, and SaveCurrent then persists it.
-            var dlgDta = SftpPluginSettings.GetSettingsForGuid(m_id);
-            if (dlgDta == null)
+            var dlgData = SftpPluginSettings.GetSettingsForGuid(m_id);
+            if (dlgData == null)
             {
-                dlgDta = new SftpPluginItem
+                dlgData = new SftpPluginItem
                 {
                     Guid = m_id
                 };
-                SftpPluginSettings.AddItem(dlgDta);
+                SftpPluginSettings.AddItem(dlgData);
             }
 
             try
             {
                 // Set first so a malformed hostname throws before the other fields are
                 // overwritten.
-                dlgDta.SetServerUrlAndPort(tbServerUrl.Text);
-                dlgDta.AuthMethod = SelectedAuthenticationMethod.Value;
-                dlgDta.Fingerprint = tbServerFingerprint.Text;
-                dlgDta.SetPassword(tbPassword.Text);
-                dlgDta.Username = tbUsername.Text;
+                dlgData.SetServerUrlAndPort(tbServerUrl.Text);
+                dlgData.AuthMethod = SelectedAuthenticationMethod.Value;
+                dlgData.Fingerprint = tbServerFingerprint.Text;
+                dlgData.SetPassword(tbPassword.Text);
+                dlgData.Username = tbUsername.Text;
                 // m_keyFile is used rather than the link text, because the text holds "<Select a
                 // key file>" when nothing is chosen.
-                dlgDta.KeyFile = m_keyFile;
-                dlgDta.OutputDirectory = tbOutputDirectory.Text;
-                dlgDta.CreateOutputOnUpload = cbCreateIfDoesntExist.Checked;
+                dlgData.KeyFile = m_keyFile;
+                dlgData.OutputDirectory = tbOutputDirectory.Text;
+                dlgData.CreateOutputOnUpload = cbCreateIfDoesntExist.Checked;
                 SftpPluginSettings.SaveCurrent();
                 Close();
             }
