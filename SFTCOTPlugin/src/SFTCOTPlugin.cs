@@ -274,10 +274,6 @@ namespace SFTCOTPlugin
                                     var filename = Path.GetFileName(lfullpath);
                                     var destPath = outputDir + filename;
 
-                                    // A separate copy of destPath is what the progress callback
-                                    // captures and logs.
-                                    var capDestPath = destPath;
-
                                     try
                                     {
                                         // Overwrite is true, so an existing remote file with the
@@ -285,7 +281,7 @@ namespace SFTCOTPlugin
                                         // loop moves on to the next one.
                                         sftpClient.UploadFile(fileStream, destPath, true, (bytesUploaded) =>
                                         {
-                                            Logger.LogDebug("Uploaded {0:#,###} bytes to {1}", GetType(), bytesUploaded, capDestPath);
+                                            Logger.LogDebug("Uploaded {0:#,###} bytes to {1}", GetType(), bytesUploaded, destPath);
                                         });
                                     }
                                     catch(Exception e)
@@ -320,9 +316,7 @@ namespace SFTCOTPlugin
                     }
                     catch(Exception ex)
                     {
-                        var msg = ex.Message;
-
-                        Logger.LogError($"Secure File Transfer Error: {msg}", GetType());
+                        Logger.LogError($"Secure File Transfer Error: {ex.Message}", GetType());
 
                         MessageBox.Show(
                             new WindowWrapper(hWindow),

@@ -44,17 +44,13 @@ namespace Telveren.COT.SftpPluginLib
                     switch (settings.AuthMethod)
                     {
                         case AuthenticationMethod.PrivateKey:
-                            PrivateKeyFile privateKeyFile = null;
                             // The same stored secret serves as the key file passphrase here and as
                             // the login password below.
-                            privateKeyFile = new PrivateKeyFile(settings.KeyFile, settings.GetPassword());
+                            PrivateKeyFile privateKeyFile = new PrivateKeyFile(settings.KeyFile, settings.GetPassword());
                             authMethod = new PrivateKeyAuthenticationMethod(settings.Username, privateKeyFile);
                             break;
                         case AuthenticationMethod.Password:
-                            if (settings.AuthMethod == AuthenticationMethod.Password)
-                            {
-                                authMethod = new PasswordAuthenticationMethod(settings.Username, settings.GetPassword());
-                            }
+                            authMethod = new PasswordAuthenticationMethod(settings.Username, settings.GetPassword());
                             break;
                         default:
                             {

@@ -62,8 +62,7 @@ namespace pset
 
             // Drops the two-character switch prefix and every double quote, so "-pab\"c" gives
             // "abc".
-            var value = arg.Substring(2).Replace("\"", "");
-            return value;
+            return arg.Substring(2).Replace("\"", "");
         }
 
         /// <summary>
