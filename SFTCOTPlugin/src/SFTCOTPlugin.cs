@@ -10,6 +10,7 @@ using Telveren.COT.SftpPluginLib;
 
 using Renci.SshNet;
 using Renci.SshNet.Common;
+using AuthenticationMethod = Telveren.COT.SftpPluginLib.AuthenticationMethod;
 
 
 namespace SFTCOTPlugin
@@ -373,7 +374,7 @@ namespace SFTCOTPlugin
                 workingSummary.AppendLine($"Username: {itemSettings.Username}");
                 workingSummary.AppendLine($"Fingerprint: {itemSettings.Fingerprint}");
 
-                if(itemSettings.AuthMethod == "privatekey")
+                if(itemSettings.AuthMethod == AuthenticationMethod.PrivateKey)
                 {
                     workingSummary.AppendLine($"Key File: {itemSettings.KeyFile}");
                 }

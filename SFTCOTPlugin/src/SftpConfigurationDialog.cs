@@ -35,7 +35,7 @@ namespace SFTCOTPlugin
             // Key-file controls show only for "privatekey". The passphrase and password labels
             // share one text box and swap visibility. The value is kept rather than read back from
             // Visible, which reads false while the form is not yet shown.
-            var isPrivateKey = SelectedAuthenticationMethod.Value == "privatekey";
+            var isPrivateKey = SelectedAuthenticationMethod.Value == AuthenticationMethod.PrivateKey;
             pnlKeyFile.Visible = llKeyFile.Enabled = lblKeyFile.Enabled = isPrivateKey;
             lblPassphrase.Visible = isPrivateKey;
             lblPassword.Visible = !isPrivateKey;
@@ -92,7 +92,7 @@ namespace SFTCOTPlugin
 
                 switch (SelectedAuthenticationMethod.Value)
                 {
-                    case "privatekey":
+                    case AuthenticationMethod.PrivateKey:
                         if (!forFingerprintVerification)
                         {
                             if (string.IsNullOrEmpty(m_keyFile))
@@ -101,7 +101,7 @@ namespace SFTCOTPlugin
                                 error.AppendLine($"Key file not found at {m_keyFile}");
                         }
                         break;
-                    case "password":
+                    case AuthenticationMethod.Password:
                         if (!forFingerprintVerification && string.IsNullOrEmpty(tbPassword.Text))
                             error.AppendLine("Enter a Password");
                         break;

@@ -27,7 +27,7 @@ namespace Telveren.COT.SftpPluginLib
         private static Logger m_logger;
 
         private StreamWriter m_logFile;
-        private const int ErrorLevel = 0x02;
+        private const int ErrorLevel = (int)LogLevel.Error;
 
         private static readonly Dictionary<LogLevel, String> LogLevels;
 
