@@ -16,7 +16,7 @@ namespace SftpPlugin.Tests
         readonly ICOTPlugin2 plugin = new SFTCOTPlugin.SFTCOTPlugin();
 
         [Fact]
-        public void Job6_DetailSettings_RefusedInputKeepsItOpen_OkSavesThePasswordProtected_CancelKeepsTheJob()
+        public void DetailSettings_RefusedInputKeepsItOpen_OkSavesThePasswordProtected_CancelKeepsTheJob()
         {
             var id = Guid.Empty;
             plugin.CreateID(ref id);
@@ -73,7 +73,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job7_Verify_AKeyExchangeThatFailsBeforeTheHostKeyIsShownAndEnablesTheFormAgain()
+        public void Verify_AKeyExchangeThatFailsBeforeTheHostKeyIsShownAndEnablesTheFormAgain()
         {
             var id = NewJob(AuthenticationMethod.Password, Password);
             string error = null;
@@ -104,7 +104,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job8_SelectDirectory_OpensASubfolderAndReturnsItsAbsolutePath()
+        public void SelectDirectory_OpensASubfolderAndReturnsItsAbsolutePath()
         {
             var id = NewJob(AuthenticationMethod.Password, Password);
             using (var sftp = Connect(id))
@@ -134,7 +134,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job9_CommonSettings_ShowsTheStoredLevelAndOkStoresTheChosenOne()
+        public void CommonSettings_ShowsTheStoredLevelAndOkStoresTheChosenOne()
         {
             SftpPluginSettings.Settings.LogLevel = (int)Logger.LogLevel.Information;
             SftpPluginSettings.SaveCurrent();

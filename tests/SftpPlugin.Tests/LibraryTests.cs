@@ -12,10 +12,10 @@ namespace SftpPlugin.Tests
     public class LibraryTests
     {
         /// <summary>
-        /// Job 7: the calls that the dialog's Verify makes.
+        /// The calls that the dialog's Verify makes.
         /// </summary>
         [Fact]
-        public void Job7_Verify_ReadsTheHostKeyFingerprintAndMatchesTheEnteredOne()
+        public void Verify_ReadsTheHostKeyFingerprintAndMatchesTheEnteredOne()
         {
             var item = new SftpPluginItem { AuthMethod = AuthenticationMethod.Password };
             item.SetServerUrlAndPort(ServerUrl);
@@ -70,7 +70,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job14_Logger_WritesAtTheStoredLevelAndDebugLetsEveryLevelThrough()
+        public void Logger_WritesAtTheStoredLevelAndDebugLetsEveryLevelThrough()
         {
             var mark = Guid.NewGuid();
             SftpPluginSettings.Settings.LogLevel = (int)Logger.LogLevel.Error;

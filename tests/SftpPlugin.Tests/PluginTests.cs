@@ -15,7 +15,7 @@ namespace SftpPlugin.Tests
         readonly ICOTPlugin2 plugin = new SFTCOTPlugin.SFTCOTPlugin();
 
         [Fact]
-        public void Job5_CreateCopyDelete_TheCopyKeepsAWorkingPassword()
+        public void CreateCopyDelete_TheCopyKeepsAWorkingPassword()
         {
             var id = Guid.Empty;
             Assert.Equal(0, plugin.CreateID(ref id));
@@ -39,7 +39,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job11_Summary_ShowsTheKeyFileForPrivateKeyOnly()
+        public void Summary_ShowsTheKeyFileForPrivateKeyOnly()
         {
             var keyJob = NewJob(AuthenticationMethod.PrivateKey, Password, "in");
             var passwordJob = NewJob(AuthenticationMethod.Password, Password, "in");
@@ -55,7 +55,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job10_Execute_CreatesARelativeOutputDirectoryUploadsAndDeletes()
+        public void Execute_CreatesARelativeOutputDirectoryUploadsAndDeletes()
         {
             var outputDirectory = "upload-" + Guid.NewGuid().ToString("N") + "/sub";
             var id = NewJob(AuthenticationMethod.PrivateKey, Password, outputDirectory);
@@ -107,11 +107,11 @@ namespace SftpPlugin.Tests
         }
 
         /// <summary>
-        /// Jobs 2, 3 and 12: the passwords pset stores carry the jobs through an export, onto a
+        /// The passwords pset stores carry the jobs through an export, onto a
         /// machine without the settings or their keys, and back in with the import password.
         /// </summary>
         [Fact]
-        public void Job12_ExportThenImportOnAnotherMachine_TheJobsLogIn()
+        public void ExportThenImportOnAnotherMachine_TheJobsLogIn()
         {
             var id = NewJob(AuthenticationMethod.Password, Password);
             Pset("-eshared secret");
@@ -137,7 +137,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job12_WrongOrClearedImportPasswordOrNoExportPassword_LeaveThePasswordOut()
+        public void WrongOrClearedImportPasswordOrNoExportPassword_LeaveThePasswordOut()
         {
             var id = NewJob(AuthenticationMethod.Password, Password);
             var folder = NewFolder();

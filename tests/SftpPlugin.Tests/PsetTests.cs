@@ -8,7 +8,7 @@ namespace SftpPlugin.Tests
     public class PsetTests
     {
         [Fact]
-        public void Job1_PasswordForOneJobThenForEveryJob_AndTheJobLogsIn()
+        public void PasswordForOneJobThenForEveryJob_AndTheJobLogsIn()
         {
             var first = NewJob(AuthenticationMethod.Password, "old");
             var second = NewJob(AuthenticationMethod.Password, "old");
@@ -29,7 +29,7 @@ namespace SftpPlugin.Tests
         }
 
         [Fact]
-        public void Job4_UsageOrUnknownSwitch_ChangeNothing()
+        public void UsageOrUnknownSwitch_ChangeNothing()
         {
             NewJob(AuthenticationMethod.Password, "unchanged");
             var before = File.ReadAllBytes(SettingsFile);
